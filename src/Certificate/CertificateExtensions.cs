@@ -24,11 +24,11 @@ namespace BraneDex.Lib.Certificate
             // Open a X509 store by given name and location
             X509Store store = new X509Store(name, location);
             store.Open(OpenFlags.ReadOnly);
-            // Get the certificates from store
-            X509Certificate2Collection certificates = store.Certificates;
+            // Copy the certificates out of the store: Close may clear the store's own collection
+            X509Certificate2Collection certificates = new X509Certificate2Collection(store.Certificates);
             // Close the store
             store.Close();
-            // The collection was read from the store before Close, so the caller keeps it after
+            // The collection was copied from the store before Close, so the caller keeps it after
             // the store has been released.
             return certificates;
         }
