@@ -147,9 +147,16 @@ namespace BraneDex.Lib.RegEdit
             var key = GetRegistryKey(rootRegistryKey)
                 .CreateSubKey(registryPath);
 
-            // With the default Unknown kind, SetValue infers the registry kind from the value's
-            // runtime type, for example String for a string and DWord for an int.
-            key.SetValue(name, value, valueKind);
+            // With the default Unknown kind, SetValue without a kind infers the registry kind from
+            // the value's runtime type, for example String for a string and DWord for an int.
+            if (valueKind == RegistryValueKind.Unknown)
+            {
+                key.SetValue(name, value);
+            }
+            else
+            {
+                key.SetValue(name, value, valueKind);
+            }
         }
 
         public static void SetRegistryValue(string registryPath, string name,
