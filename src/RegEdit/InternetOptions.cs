@@ -970,7 +970,14 @@ namespace BraneDex.Lib.RegEdit
             /// </summary>
             private static bool? Security_HKLM_only
             {
-                get { return (bool?)RegEditor.GetRegistryValue( RootRegistryKeysEnum.HKEY_LOCAL_MACHINE, POLICY_INTERNET_SETTINGS_REG_PATH, "Security_HKLM_only", RegistryValueKind.DWord ); }
+                get
+                {
+                    int? result = (int?)RegEditor.GetRegistryValue( RootRegistryKeysEnum.HKEY_LOCAL_MACHINE, POLICY_INTERNET_SETTINGS_REG_PATH, "Security_HKLM_only", RegistryValueKind.DWord );
+                    if ( result == null )
+                        return null;
+                    else
+                        return Convert.ToBoolean( result );
+                } // get
                 set
                 {
                     if ( value == null )
