@@ -5,11 +5,13 @@ using Xunit;
 using Advanced = BraneDex.Lib.RegEdit.InternetOptions.Additionally;
 using Lan = BraneDex.Lib.RegEdit.InternetOptions.Connectivity;
 using RefreshMode = BraneDex.Lib.RegEdit.InternetOptions.General.CheckForNewerVersionsOfStoredPagesEnum;
+using Zones = BraneDex.Lib.RegEdit.InternetOptions.ZonesEnum;
 
 namespace BraneDex.Lib.Tests
 {
     /// <summary>
-    /// Jobs 11-15 on Mono's registry; each test writes the values it reads first.
+    /// Jobs 11-17 on Mono's registry and the urlmon stand-in of stubs/; each test writes the
+    /// values it reads first.
     /// </summary>
     public class InternetOptionsTests
     {
@@ -132,12 +134,59 @@ namespace BraneDex.Lib.Tests
             Assert.False(InternetOptions.Security.SecurityZonesUseOnlyMachine());
 
             RegEditor.SetRegistryValue(zonePath, "Flags", 0x43, RegistryValueKind.DWord);
-            InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(InternetOptions.ZonesEnum.TrustedSitesZone, true);
-            Assert.True(InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(InternetOptions.ZonesEnum.TrustedSitesZone));
+            InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(Zones.TrustedSitesZone, true);
+            Assert.True(InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(Zones.TrustedSitesZone));
             Assert.Equal(0x47, Get(zonePath, "Flags", RegistryValueKind.DWord));
-            InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(InternetOptions.ZonesEnum.TrustedSitesZone, false);
-            Assert.False(InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(InternetOptions.ZonesEnum.TrustedSitesZone));
+            InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(Zones.TrustedSitesZone, false);
+            Assert.False(InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(Zones.TrustedSitesZone));
             Assert.Equal(0x43, Get(zonePath, "Flags", RegistryValueKind.DWord));
+        }
+
+        [Fact]
+        public void Security_SitesAddedMovedAndRemoved_InvalidSiteThrows()
+        {
+            string[] sites = { "http://a.example", "https://b.example" };
+            InternetOptions.Security.RemoveSitesFromZone(Zones.TrustedSitesZone, sites);
+
+            InternetOptions.Security.AddSitesToZone(Zones.TrustedSitesZone, sites);
+            Assert.Equal(Zones.TrustedSitesZone, InternetOptions.Security.GetSiteZone("http://a.example/page"));
+            Assert.Equal(Zones.TrustedSitesZone, InternetOptions.Security.GetSiteZone(sites[1]));
+
+            InternetOptions.Security.AddSitesToZone(Zones.RestrictedSitesZone, new[] { sites[0] });
+            Assert.Equal(Zones.RestrictedSitesZone, InternetOptions.Security.GetSiteZone(sites[0]));
+
+            InternetOptions.Security.RemoveSitesFromZone(Zones.RestrictedSitesZone, new[] { sites[0] });
+            Assert.Equal(Zones.InternetZone, InternetOptions.Security.GetSiteZone(sites[0]));
+            Assert.Throws<ArgumentException>(() => InternetOptions.Security.GetSiteZone("a.example"));
+        }
+
+        [Fact]
+        public void SetUpSsl_LeavesEachSettingAsItSays_ThrowsWithoutLanValues()
+        {
+            SeedConnections(1 | 4 | 8);
+            RegEditor.SetRegistryValue(Settings + @"\Zones\2", "Flags", 0x47, RegistryValueKind.DWord);
+            RegEditor.SetRegistryValue(Settings, "SecureProtocols", 0, RegistryValueKind.DWord);
+            Advanced.WarnAboutCertificateAddressMismatch(false);
+            Advanced.CheckForSignaturesOnDownloadedPrograms(true);
+            Advanced.CheckForPublishersCertificateRevocation(true);
+            Advanced.CheckForServerCertificateRevocation(true);
+            string[] sites = { "http://certportal.example", "https://certportal.example" };
+            InternetOptions.Security.AddSitesToZone(Zones.RestrictedSitesZone, sites);
+
+            InternetOptions.SetUpSsl();
+
+            Assert.Equal(RefreshMode.EVERY_VISIT_TO_THE_PAGE, InternetOptions.General.CheckForNewerVersionsOfStoredPages());
+            Assert.True(Advanced.Ssl20() & Advanced.Ssl30() & Advanced.Tls10() & Advanced.WarnAboutCertificateAddressMismatch());
+            Assert.False(Advanced.CheckForSignaturesOnDownloadedPrograms() | Advanced.CheckForPublishersCertificateRevocation() | Advanced.CheckForServerCertificateRevocation());
+            Assert.False(InternetOptions.Security.RequireServerVerificationForAllSitesInThisZone(Zones.TrustedSitesZone));
+            Assert.Equal(Zones.TrustedSitesZone, InternetOptions.Security.GetSiteZone(sites[0]));
+            Assert.Equal(Zones.TrustedSitesZone, InternetOptions.Security.GetSiteZone(sites[1]));
+            Assert.False(Lan.AutomaticallyDetectSettings());
+            Assert.False(Lan.UseAutomaticConfigurationScript());
+
+            RegEditor.DeleteRegistryValue(Connections, "DefaultConnectionSettings");
+            RegEditor.DeleteRegistryValue(Connections, "SavedLegacySettings");
+            Assert.Throws<BadRegistryValueException>(() => InternetOptions.SetUpSsl());
         }
     }
 }
