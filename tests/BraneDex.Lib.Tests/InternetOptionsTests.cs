@@ -26,7 +26,7 @@ namespace BraneDex.Lib.Tests
         /// <summary>
         /// Writes both LAN values with byte 9 set to the given bits, and a script address.
         /// </summary>
-        internal static void SeedConnections(byte bits)
+        private static void SeedConnections(byte bits)
         {
             byte[] value = new byte[12];
             value[8] = bits;
