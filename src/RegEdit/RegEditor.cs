@@ -122,11 +122,12 @@ namespace BraneDex.Lib.RegEdit
 
         public static object GetRegistryValue(RootRegistryKeysEnum rootRegistryKey, string registryPath, string name, RegistryValueKind valueKind)
         {
-            var key = GetRegistryKey(rootRegistryKey, registryPath, false);
+            using (var key = GetRegistryKey(rootRegistryKey, registryPath, false))
+            {
+                if (key == null) return null;
 
-            if (key == null) return null;
-
-            return GetRegistryValue(key, name, valueKind);
+                return GetRegistryValue(key, name, valueKind);
+            }
         }
 
         public static object GetRegistryValue(string registryPath, string name, RegistryValueKind valueKind)
@@ -144,18 +145,19 @@ namespace BraneDex.Lib.RegEdit
         {
             // CreateSubKey opens the path writable and creates any missing subkeys on the way, so
             // the key does not need to exist beforehand.
-            var key = GetRegistryKey(rootRegistryKey)
-                .CreateSubKey(registryPath);
-
-            // With the default Unknown kind, SetValue without a kind infers the registry kind from
-            // the value's runtime type, for example String for a string and DWord for an int.
-            if (valueKind == RegistryValueKind.Unknown)
+            using (var key = GetRegistryKey(rootRegistryKey)
+                .CreateSubKey(registryPath))
             {
-                key.SetValue(name, value);
-            }
-            else
-            {
-                key.SetValue(name, value, valueKind);
+                // With the default Unknown kind, SetValue without a kind infers the registry kind from
+                // the value's runtime type, for example String for a string and DWord for an int.
+                if (valueKind == RegistryValueKind.Unknown)
+                {
+                    key.SetValue(name, value);
+                }
+                else
+                {
+                    key.SetValue(name, value, valueKind);
+                }
             }
         }
 
@@ -172,13 +174,14 @@ namespace BraneDex.Lib.RegEdit
 
         public static void DeleteRegistryValue(RootRegistryKeysEnum rootRegistryKey, string registryPath, string name)
         {
-            var key = GetRegistryKey(rootRegistryKey, registryPath);
+            using (var key = GetRegistryKey(rootRegistryKey, registryPath))
+            {
+                // Deleting from a subkey that does not exist does nothing.
+                if (key == null) return;
 
-            // Deleting from a subkey that does not exist does nothing.
-            if (key == null) return;
-
-            // Passing false makes a missing value a no-op instead of an exception.
-            key.DeleteValue(name, false );
+                // Passing false makes a missing value a no-op instead of an exception.
+                key.DeleteValue(name, false );
+            }
         }
 
         public static void DeleteRegistryValue(string registryPath, string name)

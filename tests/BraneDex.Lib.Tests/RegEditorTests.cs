@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using BraneDex.Lib.RegEdit;
 using Microsoft.Win32;
 using Xunit;
@@ -29,9 +30,15 @@ namespace BraneDex.Lib.Tests
             Assert.Equal(42, RegEditor.GetRegistryValue(Path, "n", RegistryValueKind.DWord));
             Assert.Equal(new byte[] { 1, 2 }, RegEditor.GetRegistryValue(Path, "b", RegistryValueKind.Binary));
 
+            // Closing the key after each write and delete saves it to Mono's registry file at once.
+            string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+                                                 ".mono", "registry", "CurrentUser", "software", "branedextests", "values.xml");
+            Assert.Contains(">text<", File.ReadAllText(file));
+
             RegEditor.DeleteRegistryValue(Path, "s");
 
             Assert.Null(RegEditor.GetRegistryValue(Path, "s", RegistryValueKind.String));
+            Assert.DoesNotContain(">text<", File.ReadAllText(file));
         }
 
         [Fact]
