@@ -415,8 +415,9 @@ namespace BraneDex.Lib.RegEdit
                 if ( @checked )
                     InternetOptions.Additionally.SecureProtocols = ( InternetOptions.Additionally.SecureProtocols.GetValueOrDefault() | ( int )InternetOptions.SecureProtocolsEnum.SSL_2_0 );
                 else
+                    // An absent value stays absent: writing NONE would turn off every protocol, not this one alone.
                     if ( ( SecureProtocols = InternetOptions.Additionally.SecureProtocols ) == null )
-                        InternetOptions.Additionally.SecureProtocols = ( int )InternetOptions.SecureProtocolsEnum.NONE;
+                        return;
                     else
                         if ( ( SecureProtocols & ( int )InternetOptions.SecureProtocolsEnum.SSL_2_0 ) == ( int )InternetOptions.SecureProtocolsEnum.SSL_2_0 )
                             InternetOptions.Additionally.SecureProtocols = ( ( int )InternetOptions.SecureProtocolsEnum.SSL_2_0 ^ SecureProtocols );
@@ -442,8 +443,9 @@ namespace BraneDex.Lib.RegEdit
                 if ( @checked )
                     InternetOptions.Additionally.SecureProtocols = ( InternetOptions.Additionally.SecureProtocols.GetValueOrDefault() | ( int )InternetOptions.SecureProtocolsEnum.SSL_3_0 );
                 else
+                    // An absent value stays absent: writing NONE would turn off every protocol, not this one alone.
                     if ( ( SecureProtocols = InternetOptions.Additionally.SecureProtocols ) == null )
-                        InternetOptions.Additionally.SecureProtocols = ( int )InternetOptions.SecureProtocolsEnum.NONE;
+                        return;
                     else
                         if ( ( SecureProtocols & ( int )InternetOptions.SecureProtocolsEnum.SSL_3_0 ) == ( int )InternetOptions.SecureProtocolsEnum.SSL_3_0 )
                             InternetOptions.Additionally.SecureProtocols = ( ( int )InternetOptions.SecureProtocolsEnum.SSL_3_0 ^ SecureProtocols );
@@ -469,8 +471,9 @@ namespace BraneDex.Lib.RegEdit
                 if ( @checked )
                     InternetOptions.Additionally.SecureProtocols = ( InternetOptions.Additionally.SecureProtocols.GetValueOrDefault() | ( int )InternetOptions.SecureProtocolsEnum.TLS_1_0 );
                 else
+                    // An absent value stays absent: writing NONE would turn off every protocol, not this one alone.
                     if ( ( SecureProtocols = InternetOptions.Additionally.SecureProtocols ) == null )
-                        InternetOptions.Additionally.SecureProtocols = ( int )InternetOptions.SecureProtocolsEnum.NONE;
+                        return;
                     else
                         if ( ( SecureProtocols & ( int )InternetOptions.SecureProtocolsEnum.TLS_1_0 ) == ( int )InternetOptions.SecureProtocolsEnum.TLS_1_0 )
                             InternetOptions.Additionally.SecureProtocols = ( ( int )InternetOptions.SecureProtocolsEnum.TLS_1_0 ^ SecureProtocols );

@@ -55,6 +55,11 @@ namespace BraneDex.Lib.Tests
                 protocol.Set(false);
                 Assert.False(protocol.Get());
                 Assert.Equal(0xA00, Get(Settings, "SecureProtocols", RegistryValueKind.DWord));
+
+                // Turning one off with no value written leaves the other protocols unwritten too.
+                RegEditor.DeleteRegistryValue(Settings, "SecureProtocols");
+                protocol.Set(false);
+                Assert.Null(protocol.Get());
             }
         }
 
