@@ -58,9 +58,10 @@ namespace BraneDex.Lib
                 throw new ArgumentException(String.Format("Type '{0}' has not Flag attribute.", enumType.FullName));
 
             // Both values are widened to ulong, so the bit test works the same for every
-            // underlying type.
-            ulong num = (ulong)Convert.ToUInt64(value);
-            ulong num2 = (ulong)Convert.ToUInt64(variable);
+            // underlying type; signed ones go through long, so a negative value keeps its bits.
+            bool unsigned = Type.GetTypeCode(enumType) == TypeCode.UInt64;
+            ulong num = unsigned ? Convert.ToUInt64(value) : (ulong)Convert.ToInt64(value);
+            ulong num2 = unsigned ? Convert.ToUInt64(variable) : (ulong)Convert.ToInt64(variable);
             // Every bit of value must be set in variable. For example, with a=1, e=2, i=4, a
             // variable of a|e|i (7) tested against a|e (3) gives 7 & 3 = 3, which equals 3, so the
             // result is true. A value of 0 always gives true.
