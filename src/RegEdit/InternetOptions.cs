@@ -180,10 +180,10 @@ namespace BraneDex.Lib.RegEdit
         //   "Неверный формат сайта" - некорректный формат url.
         //   "Отрицаемый доступ" - запрещённое добавление защищённого url для незашифрованных протоколов
         //                         (т.е. SZM_FLAGS.SZM_CREATE + зона с флагом Flags.RequireVerifiedWebSites_HttpsProtocol)
-        private const int HRESULT_HEAP_CORRUPTION_1             = -2147024816;
-        private const int HRESULT_HEAP_CORRUPTION_2             = -2147467259;
-        private const int E_INVALID_SITE_FORMAT                 = -2147024809;
-        private const int HRESULT_ACCESS_DENIED_BECAUSE_SSL     = -2147024891;
+        private const int HRESULT_SITE_IN_OTHER_ZONE            = HRESULT.ERROR_FILE_EXISTS;
+        private const int HRESULT_DOMAIN_COLLISION              = HRESULT.E_FAIL;
+        private const int E_INVALID_SITE_FORMAT                 = HRESULT.E_INVALIDARG;
+        private const int HRESULT_ACCESS_DENIED_BECAUSE_SSL     = HRESULT.ERROR_ACCESS_DENIED;
 
 
         private const string INTERNET_SETTINGS_REG_PATH = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings";
@@ -1112,11 +1112,11 @@ namespace BraneDex.Lib.RegEdit
                     int result = securityManager.SetZoneMapping( ( uint ) zone, pattern, ( uint ) InternetOptions.SZM_FLAGS.SZM_CREATE );
 
                     /* http://msdn.microsoft.com/en-us/library/ms537353.aspx
-                     * -2147467259 == HRESULT_HEAP_CORRUPTION_2, -2147024816 == HRESULT_HEAP_CORRUPTION_1 - адрес уже есть в другой зоне
+                     * -2147467259 == HRESULT_DOMAIN_COLLISION, -2147024816 == HRESULT_SITE_IN_OTHER_ZONE - адрес уже есть в другой зоне
                      * -2147024891 == HRESULT_ACCESS_DENIED_BECAUSE_SSL
                      */
                     if ( ERROR_SUCCESS != result )
-                        if ( HRESULT_HEAP_CORRUPTION_2 == result || HRESULT_HEAP_CORRUPTION_1 == result )
+                        if ( HRESULT_DOMAIN_COLLISION == result || HRESULT_SITE_IN_OTHER_ZONE == result )
                         {
                             return false;
                         }
@@ -1129,7 +1129,7 @@ namespace BraneDex.Lib.RegEdit
                 }
                 catch ( COMException e )
                 {
-                    if ( e.ErrorCode == HRESULT_HEAP_CORRUPTION_2 || e.ErrorCode == HRESULT_HEAP_CORRUPTION_1 )
+                    if ( e.ErrorCode == HRESULT_DOMAIN_COLLISION || e.ErrorCode == HRESULT_SITE_IN_OTHER_ZONE )
                     {
                         return false;
                     }
