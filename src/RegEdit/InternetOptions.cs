@@ -690,14 +690,14 @@ namespace BraneDex.Lib.RegEdit
                             throw new BadRegistryValueException( String.Format( "SavedLegacySettings is shot ({0} bytes)", savedLegacy.Length ) );
                 }
                 
-                bool defaultConnectionIsBingo = EnumExtensions.TryParse<InternetOptions.Connectivity.ConnectivityBitFieldEnum>( defaultConnection[InternetOptions.Connectivity.NINTH_BYTE_INDEX].ToString(), out defaultConnectionEnum );
-                bool savedLegacyIsBingo = EnumExtensions.TryParse<InternetOptions.Connectivity.ConnectivityBitFieldEnum>( savedLegacy[InternetOptions.Connectivity.NINTH_BYTE_INDEX].ToString(), out savedLegacyEnum );
+                bool defaultConnectionParsed = EnumExtensions.TryParse<InternetOptions.Connectivity.ConnectivityBitFieldEnum>( defaultConnection[InternetOptions.Connectivity.NINTH_BYTE_INDEX].ToString(), out defaultConnectionEnum );
+                bool savedLegacyParsed = EnumExtensions.TryParse<InternetOptions.Connectivity.ConnectivityBitFieldEnum>( savedLegacy[InternetOptions.Connectivity.NINTH_BYTE_INDEX].ToString(), out savedLegacyEnum );
                 
-                if ( ( defaultConnectionIsBingo && savedLegacyIsBingo ) == false )
-                    if ( !defaultConnectionIsBingo && !savedLegacyIsBingo )
+                if ( ( defaultConnectionParsed && savedLegacyParsed ) == false )
+                    if ( !defaultConnectionParsed && !savedLegacyParsed )
                         throw new BadRegistryValueException( "Cann't parse byte from DefaultConnectionSettings and SavedLegacySettings." );
                     else
-                        if ( !defaultConnectionIsBingo )
+                        if ( !defaultConnectionParsed )
                             throw new BadRegistryValueException( "Cann't parse byte from DefaultConnectionSettings." );
                         else
                             throw new BadRegistryValueException( "Cann't parse byte from SavedLegacySettings." );
