@@ -1161,10 +1161,10 @@ namespace BraneDex.Lib.RegEdit
             public static InternetOptions.ZonesEnum GetSiteZone( string site )
             {
                 uint zone = 0;
-                uint begin = 0;
+                uint flags = 0;
 
                 InternetOptions.IInternetSecurityManager securityManager = InternetOptions.CreateInternetSecurityManager();
-                int result = securityManager.MapUrlToZone( site, ref zone, begin );
+                int result = securityManager.MapUrlToZone( site, ref zone, flags );
 
                 if ( ERROR_SUCCESS == result )
                     if ( ( uint ) InternetOptions.ZonesEnum.MIN <= zone && ( uint ) InternetOptions.ZonesEnum.MAX >= zone )
